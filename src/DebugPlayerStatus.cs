@@ -25,7 +25,7 @@ public class DebugPlayerStatus : MonoBehaviour
 
 		for (int i = statuses.Length - 1; i >= 0; i--)
 		{
-			builder.AppendLine(string.Format("[{0:00}] {1} {2}", statuses.Length - i, statuses[i].CurrentStatus.ToString(), (statuses[i].CurrentStatus == PlayerStatus.Playing || statuses[i].CurrentStatus == PlayerStatus.Dead) ? "oo" : string.Format("{0:0.00}", statuses[i].GetDuration() - statuses[i].statusElapsedInS)));
+			builder.AppendLine(string.Format("[{0:00}] {1} {2}", statuses.Length - i, statuses[i].CurrentStatus.ToString(), (statuses[i].CurrentStatus == PlayerStatus.Normal || statuses[i].CurrentStatus == PlayerStatus.Dead) ? "oo" : string.Format("{0:0.00}", statuses[i].GetDuration() - statuses[i].statusElapsedInS)));
 		}
 
 		this.TargetText.text = builder.ToString();

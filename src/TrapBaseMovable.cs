@@ -140,7 +140,7 @@ public abstract class TrapBaseMovable : TrapBase {
     }
 
     private IEnumerator LeaveToDoorCoroutine(Door dstDoor, CharMoveController MoveController, Image targetImage, float walkingSpeedInS) {
-        MoveController.MoveTo(dstDoor.FrontMarker.transform.position, walkingSpeedInS, hideAfterMovement: true);
+        MoveController.MoveTo(dstDoor.FrontMarker.transform.position, walkingSpeedInS);
         while (true) {
             if (dstDoor.GetDistanceToFront(MoveController.gameObject) < walkingSpeedInS) {
                 break;

@@ -157,14 +157,14 @@ public class TrapGoat : TrapBaseMovable {
             AnimationStatus = CurrentStatus;
             switch (AnimationStatus) {
                 case Status.WaitingToEnter:
-                    AnimController.StartAnimation(AnimWaiting, AnimWaitingIntervalInS, isLoop: true);
+                    AnimController.StartAnimation(AnimWaiting, AnimWaitingIntervalInS, isLooping: true);
                     break;
                 case Status.WaitingToRun:
-                    AnimController.StartAnimation(AnimWaitingToRun, float.MaxValue, isLoop: true);
+                    AnimController.StartAnimation(AnimWaitingToRun, float.MaxValue, isLooping: true);
                     break;
                 case Status.Running:
                 case Status.Leaving:
-                    AnimController.StartAnimation(AnimRunning, AnimRunningIntervalInS, isLoop: true);
+                    AnimController.StartAnimation(AnimRunning, AnimRunningIntervalInS, isLooping: true);
                     break;
                 case Status.None:
                     break;

@@ -104,17 +104,17 @@ public class TrapIce : TrapBase {
             Prop("localPosition", EndPos));
 
         for (int i = 0; i < ActiveAnimControllers.Length; i++) {
-            ActiveAnimControllers[i].StartAnimation(AnimMovingFrames, AnimMovingIntervalInS, isLoop: true);
+            ActiveAnimControllers[i].StartAnimation(AnimMovingFrames, AnimMovingIntervalInS, isLooping: true);
         }
         yield return new WaitForSeconds(30.0f / 60.0f);
 
         for (int i = 0; i < ActiveAnimControllers.Length; i++) {
-            ActiveAnimControllers[i].StartAnimation(AnimFrozingFrames, AnimFrozingIntervalInS, isLoop: true);
+            ActiveAnimControllers[i].StartAnimation(AnimFrozingFrames, AnimFrozingIntervalInS, isLooping: true);
         }
         yield return new WaitForSeconds(60.0f / 60.0f);
 
         for (int i = 0; i < ActiveAnimControllers.Length; i++) {
-            ActiveAnimControllers[i].StartAnimation(AnimFrozenFrames, float.MaxValue, isLoop: true);
+            ActiveAnimControllers[i].StartAnimation(AnimFrozenFrames, float.MaxValue, isLooping: true);
         }
         yield return new WaitForSeconds(3.0f);
 

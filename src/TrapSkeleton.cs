@@ -41,7 +41,7 @@ public class TrapSkeleton : TrapBaseMovable
 
 	public static TrapSkeleton Create()
 	{
-		TrapSkeleton ins = CommonProcedure.CreateInstanceUnder(GameInstance.Instance.uiManager.InPlayController.TrapContainer.GetTrapInstanceBase(TrapType.Skeleton),
+		TrapSkeleton ins = CommonProcedure.CreateInstanceUnder<TrapSkeleton>(GameInstance.Instance.uiManager.InPlayController.TrapContainer.GetTrapInstanceBase(TrapType.Skeleton),
 			GameInstance.Instance.uiManager.InPlayController.TrapContainer.TemplateTrapSkeleton);
 
 		ins.gameObject.SetActive(true);

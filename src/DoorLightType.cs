@@ -1,0 +1,6 @@
+public enum DoorLightType
+{
+    None,
+    Red,
+    Blue,
+}

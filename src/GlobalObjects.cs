@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GlobalObjects : MonoBehaviour
+{
+    public SoundHolder Sound;
+    public UnityAdsController UnityAds;
+}

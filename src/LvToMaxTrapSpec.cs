@@ -1,0 +1,44 @@
+// What a stage level allows: its length, how many traps at once and the chance of each trap.
+public class LvToMaxTrapSpec
+{
+    public float TimeToNextLv;
+    public int MaxTrapCount;
+    // percent per TrapType index, Arrow .. Skeleton
+    public int[] SpawnProb = new int[(int)TrapType.Skeleton + 1];
+
+    // A trap type weighted by SpawnProb; a type with 0 is never picked.
+    public TrapType SelectRandomTrap()
+    {
+        int sum = 0;
+        for (int i = 0; i < SpawnProb.Length; i++)
+        {
+            if (SpawnProb[i] > 0)
+            {
+                sum += SpawnProb[i];
+            }
+        }
+
+        if (sum <= 0)
+        {
+            return TrapType.Skeleton;
+        }
+
+        int picked = GameInstance.Instance.GetRandom(sum);
+        int accumulated = 0;
+        for (int i = 0; i < SpawnProb.Length; i++)
+        {
+            if (SpawnProb[i] <= 0)
+            {
+                continue;
+            }
+
+            accumulated += SpawnProb[i];
+            if (picked < accumulated)
+            {
+                return (TrapType)i;
+            }
+        }
+
+        return TrapType.Skeleton;
+    }
+}

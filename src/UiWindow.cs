@@ -1,0 +1,42 @@
+using UnityEngine;
+
+// A window on the WindowStack: opened once pushed, and on Close it leaves the stack,
+// tells its closed handler and is destroyed.
+public class UiWindow : MonoBehaviour
+{
+    protected System.Action<UiWindow> closedHandler;
+    protected object param;
+
+    private bool isClosed = false;
+
+    public void Open()
+    {
+        Open(null, null);
+    }
+
+    public void Open(System.Action<UiWindow> closedHandler, object param)
+    {
+        this.closedHandler = closedHandler;
+        this.param = param;
+    }
+
+    public void Close()
+    {
+        if (isClosed)
+        {
+            return;
+        }
+        isClosed = true;
+
+        GameInstance.Instance.uiManager.WindowStack.Remove(this);
+
+        System.Action<UiWindow> handler = closedHandler;
+        closedHandler = null;
+        if (handler != null)
+        {
+            handler(this);
+        }
+
+        Destroy(gameObject);
+    }
+}

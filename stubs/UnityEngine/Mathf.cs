@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine.Mathf (Unity can't be had here).
+using System;
+
+namespace UnityEngine
+{
+    public static class Mathf
+    {
+        public static float Sqrt(float f)
+        {
+            return (float)Math.Sqrt(f);
+        }
+
+        public static float Atan2(float y, float x)
+        {
+            return (float)Math.Atan2(y, x);
+        }
+    }
+}
