@@ -42,10 +42,6 @@ public class Account
     public void IncreaseGem(int n)
     {
         gemCount += n;
-        if (gemCount < 0)
-        {
-            gemCount = 0;
-        }
     }
 
     // A longer time than the best becomes the best record.
@@ -70,56 +66,27 @@ public class Account
 
     public void SaveToFile()
     {
-        try
+        Directory.CreateDirectory(Application.persistentDataPath);
+        File.WriteAllLines(GetFilePath(), new string[]
         {
-            Directory.CreateDirectory(Application.persistentDataPath);
-
-            string[] lines = new string[]
-            {
-                skullCount.ToString(CultureInfo.InvariantCulture),
-                gemCount.ToString(CultureInfo.InvariantCulture),
-                bestRecord.ToString("R", CultureInfo.InvariantCulture),
-            };
-            File.WriteAllLines(GetFilePath(), lines);
-        }
-        catch (System.Exception e)
-        {
-            Debug.LogWarning("Account: cannot save: " + e.Message);
-        }
+            skullCount.ToString(CultureInfo.InvariantCulture),
+            gemCount.ToString(CultureInfo.InvariantCulture),
+            bestRecord.ToString("R", CultureInfo.InvariantCulture),
+        });
     }
 
-    // A missing or unreadable file gives a fresh account.
+    // No file yet gives a fresh account.
     public void LoadFromFile()
     {
         InitializeForTest();
-
-        try
+        if (!File.Exists(GetFilePath()))
         {
-            string path = GetFilePath();
-            if (!File.Exists(path))
-            {
-                return;
-            }
+            return;
+        }
 
-            string[] lines = File.ReadAllLines(path);
-            int skull;
-            int gem;
-            double best;
-            if (lines.Length >= 3
-                && int.TryParse(lines[0].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out skull)
-                && int.TryParse(lines[1].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out gem)
-                && double.TryParse(lines[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out best)
-                && skull >= 0 && gem >= 0 && best >= 0.0 && !double.IsInfinity(best))
-            {
-                skullCount = skull;
-                gemCount = gem;
-                bestRecord = best;
-            }
-        }
-        catch (System.Exception e)
-        {
-            Debug.LogWarning("Account: cannot load: " + e.Message);
-            InitializeForTest();
-        }
+        string[] lines = File.ReadAllLines(GetFilePath());
+        skullCount = int.Parse(lines[0], CultureInfo.InvariantCulture);
+        gemCount = int.Parse(lines[1], CultureInfo.InvariantCulture);
+        bestRecord = double.Parse(lines[2], CultureInfo.InvariantCulture);
     }
 }

@@ -6,13 +6,7 @@ public static class CommonProcedure
     // and returns the clone's component T.
     public static T CreateInstanceUnder<T>(GameObject instanceRoot, GameObject template) where T : Component
     {
-        GameObject instance = Object.Instantiate(template, instanceRoot.transform);
-        if (instance == null)
-        {
-            return null;
-        }
-
-        return instance.GetComponent<T>();
+        return Object.Instantiate(template, instanceRoot.transform).GetComponent<T>();
     }
 
     // The midpoint between the world positions of the two objects.

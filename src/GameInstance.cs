@@ -28,11 +28,6 @@ public class GameInstance : MonoBehaviour
     // 0 .. n - 1
     public int GetRandom(int n)
     {
-        if (n <= 0)
-        {
-            return 0;
-        }
-
         return random.Next(n);
     }
 }

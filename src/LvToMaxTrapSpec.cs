@@ -12,33 +12,19 @@ public class LvToMaxTrapSpec
         int sum = 0;
         for (int i = 0; i < SpawnProb.Length; i++)
         {
-            if (SpawnProb[i] > 0)
-            {
-                sum += SpawnProb[i];
-            }
-        }
-
-        if (sum <= 0)
-        {
-            return TrapType.Skeleton;
+            sum += SpawnProb[i];
         }
 
         int picked = GameInstance.Instance.GetRandom(sum);
-        int accumulated = 0;
         for (int i = 0; i < SpawnProb.Length; i++)
         {
-            if (SpawnProb[i] <= 0)
-            {
-                continue;
-            }
-
-            accumulated += SpawnProb[i];
-            if (picked < accumulated)
+            picked -= SpawnProb[i];
+            if (picked < 0)
             {
                 return (TrapType)i;
             }
         }
 
-        return TrapType.Skeleton;
+        return TrapType.Invalid;
     }
 }

@@ -246,8 +246,11 @@ public static class MainScene
         traps.TrapTemplate = Make("TrapTemplate", obj);
         GameObject templates = traps.TrapTemplate;
 
-        traps.TemplateTrapFire = BuildStream<TrapFire>("TrapFire", templates, 1).gameObject;
-        TrapIce ice = BuildStream<TrapIce>("TrapIce", templates, 4);
+        TrapFire fire = Make("TrapFire", templates).AddComponent<TrapFire>();
+        BuildStream(fire.gameObject, 1, out fire.ActiveObject, out fire.RemainedObject, out fire.ActiveImages, out fire.RemainedImages);
+        traps.TemplateTrapFire = fire.gameObject;
+        TrapIce ice = Make("TrapIce", templates).AddComponent<TrapIce>();
+        BuildStream(ice.gameObject, 4, out ice.ActiveObject, out ice.RemainedObject, out ice.ActiveImages, out ice.RemainedImages);
         ice.ActiveAnimControllers = new AnimControllerBase[] { ice.ActiveImages[0].GetComponent<AnimControllerBase>() };
         traps.TemplateTrapIce = ice.gameObject;
 
@@ -304,22 +307,14 @@ public static class MainScene
     }
 
     // Fire and ice: a stream from a door to the one across, with its active part and the part that remains.
-    private static T BuildStream<T>(string name, GameObject parent, int frames) where T : TrapBase
+    private static void BuildStream(GameObject obj, int frames, out GameObject active, out GameObject remained, out Image[] activeImages, out Image[] remainedImages)
     {
-        GameObject obj = Make(name, parent);
-        T trap = obj.AddComponent<T>();
         AddCollider(obj, 40f);
-        GameObject active = Make("Active", obj);
-        Image activeImage = MakeImage("ActiveImage", active);
-        Animator<AnimControllerBase>(activeImage.gameObject, activeImage, frames);
-        GameObject remained = Make("Remained", obj);
-        Image remainedImage = MakeImage("RemainedImage", remained);
-        FieldInfo[] fields = { typeof(T).GetField("ActiveObject"), typeof(T).GetField("RemainedObject"), typeof(T).GetField("ActiveImages"), typeof(T).GetField("RemainedImages") };
-        fields[0].SetValue(trap, active);
-        fields[1].SetValue(trap, remained);
-        fields[2].SetValue(trap, new Image[] { activeImage });
-        fields[3].SetValue(trap, new Image[] { remainedImage });
-        return trap;
+        active = Make("Active", obj);
+        activeImages = new Image[] { MakeImage("ActiveImage", active) };
+        Animator<AnimControllerBase>(activeImages[0].gameObject, activeImages[0], frames);
+        remained = Make("Remained", obj);
+        remainedImages = new Image[] { MakeImage("RemainedImage", remained) };
     }
 
     // The dialog prefabs, kept inactive under their PREFAB paths; the WindowStack clones them.

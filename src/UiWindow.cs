@@ -7,8 +7,6 @@ public class UiWindow : MonoBehaviour
     protected System.Action<UiWindow> closedHandler;
     protected object param;
 
-    private bool isClosed = false;
-
     public void Open()
     {
         Open(null, null);
@@ -22,19 +20,10 @@ public class UiWindow : MonoBehaviour
 
     public void Close()
     {
-        if (isClosed)
-        {
-            return;
-        }
-        isClosed = true;
-
         GameInstance.Instance.uiManager.WindowStack.Remove(this);
-
-        System.Action<UiWindow> handler = closedHandler;
-        closedHandler = null;
-        if (handler != null)
+        if (closedHandler != null)
         {
-            handler(this);
+            closedHandler(this);
         }
 
         Destroy(gameObject);

@@ -10,8 +10,6 @@ public class WindowStack : MonoBehaviour
     {
         get
         {
-            // a window destroyed without Close is gone too
-            windows.RemoveAll(x => x == null);
             return windows.Count;
         }
     }
@@ -19,24 +17,10 @@ public class WindowStack : MonoBehaviour
     // Clones the prefab that Resources holds under prefabPath under this stack, on top.
     public UiWindow Push(string prefabPath)
     {
-        GameObject prefab = Resources.Load(prefabPath) as GameObject;
-        if (prefab == null)
-        {
-            Debug.LogError("WindowStack: no prefab at " + prefabPath);
-            return null;
-        }
-
-        GameObject instance = Object.Instantiate(prefab, transform);
+        GameObject instance = Object.Instantiate(Resources.Load(prefabPath) as GameObject, transform);
         instance.SetActive(true);
 
         UiWindow window = instance.GetComponent<UiWindow>();
-        if (window == null)
-        {
-            Debug.LogError("WindowStack: no UiWindow on " + prefabPath);
-            Destroy(instance);
-            return null;
-        }
-
         windows.Add(window);
         return window;
     }

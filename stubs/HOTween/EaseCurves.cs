@@ -1,6 +1,5 @@
 // A small replacement for HOTween (which can't be had here): Robert Penner's easing equations, on 0..1.
 using System;
-
 namespace Holoville.HOTween.Core
 {
     internal static class EaseCurves
@@ -21,14 +20,12 @@ namespace Holoville.HOTween.Core
                 case EaseType.EaseOutCirc:
                     t -= 1f;
                     return (float)Math.Sqrt(1f - t * t);
-                case EaseType.EaseInOutBounce:
+                default: // EaseInOutBounce
                     if (t < 0.5f)
                     {
                         return (1f - BounceOut(1f - t * 2f)) * 0.5f;
                     }
                     return BounceOut(t * 2f - 1f) * 0.5f + 0.5f;
-                default:
-                    throw new ArgumentOutOfRangeException(nameof(easeType));
             }
         }
 

@@ -16,18 +16,11 @@ namespace Holoville.HOTween.Core
         // Called by the host every frame. Tweens added meanwhile (e.g. from an OnComplete) start on the next frame.
         private void Update()
         {
-            int count = tweens.Count;
-            try
+            foreach (Tweener tween in tweens.ToArray())
             {
-                for (int i = 0; i < count; i++)
-                {
-                    tweens[i].Step(Time.deltaTime);
-                }
+                tween.Step(Time.deltaTime);
             }
-            finally
-            {
-                tweens.RemoveAll(t => t.Finished);
-            }
+            tweens.RemoveAll(t => t.Finished);
         }
     }
 }

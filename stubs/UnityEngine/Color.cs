@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Color (Unity can't be had here).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -25,8 +24,6 @@ namespace UnityEngine
         }
 
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-        public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-        public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
         // As in Unity: == allows for float rounding, Equals is exact.
         public static bool operator ==(Color c1, Color c2)
@@ -56,11 +53,6 @@ namespace UnityEngine
         public override int GetHashCode()
         {
             return HashCode.Combine(r, g, b, a);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
     }
 }

@@ -301,8 +301,8 @@ namespace UnityEngine
                 var component = obj as Component;
                 if (gameObj != null)
                 {
-                    gameObj.transform.SetParent(null, false);
                     MarkDestroyed(gameObj);
+                    gameObj.transform.SetParent(null, false);
                 }
                 else if (component != null)
                 {
@@ -434,7 +434,7 @@ namespace UnityEngine
                 builder.AppendLine(obj.name + ": " + text.text);
             }
             Collider2D collider = obj.GetComponent<Collider2D>();
-            if (collider != null && collider.enabled)
+            if (collider != null)
             {
                 Vector3 pos = obj.transform.position;
                 builder.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} {1:0},{2:0}", obj.name, pos.x, pos.y));
