@@ -390,7 +390,7 @@ public class PlayerController : MonoBehaviour
         isGameOver = false;
         GemAcquisitionCount = 0;
         CurrentLife = InitialLife;
-        StartingSkullCount = 0;
+        StartingSkullCount = GameInstance.Instance.Account.GetSkullCount();
         GameInstance.Instance.uiManager.InPlayController.TrapContainer.RestartEmitting();
         GameInstance.Instance.GlobalObjects.Sound.MakeSoundInstance(SoundHolder.SfxType.BgmField);
     }

@@ -238,6 +238,7 @@ public class RuleTests
         Player.Tap("OnButtonClicked_ContinueByGem");
         Game.Traps.StartEmitter(false);
         Game.GameOver();
+        Assert.Equal(Game.Account.GetSkullCount().ToString(), Game.Shown("SkullCount"));
         Assert.Null(Game.Shown("ContinueByGem"));
         Player.Tap("OnButtonClicked_ContinueByGem");
         Assert.Equal(1, Game.Windows);
