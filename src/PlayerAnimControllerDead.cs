@@ -28,5 +28,6 @@ public class PlayerAnimControllerDead : PlayerAnimControllerBase {
       TargetImage.gameObject.transform.localRotation = Quaternion.Euler(new Vector3(0.0f, 0.0f, angle));
       yield return 0;
     }
+    TargetImage.gameObject.transform.localRotation = Quaternion.identity;
   }
 }

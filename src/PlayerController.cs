@@ -54,6 +54,11 @@ public class PlayerController : MonoBehaviour
                 playingTimeInS += Time.deltaTime;   
             }
 
+            if (IsGameOver)
+            {
+                return;
+            }
+
             // timely gem
             elapsedInCurrentStageLv += Time.deltaTime;
             LvToMaxTrapSpec spec = GameInstance.Instance.LvToMaxTraps.FindSpec(stageLevel);

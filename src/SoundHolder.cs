@@ -234,6 +234,11 @@ public class SoundHolder : MonoBehaviour
             }
 
             yield return 0;
+
+            if (source == ActiveBgm)
+            {
+                yield break; // the same music started again
+            }
         }
     }
 }
