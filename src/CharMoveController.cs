@@ -40,7 +40,7 @@ public class CharMoveController : MonoBehaviour {
     distance.Normalize();
     distance = distance * SpeedInS;
 
-    TargetChar.transform.localPosition = TargetChar.transform.localPosition + distance;
+    TargetChar.transform.position = TargetChar.transform.position + distance;
   }
 
   public void OnPushedBack() {

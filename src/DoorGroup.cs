@@ -87,7 +87,7 @@ public class DoorGroup : MonoBehaviour {
         }
       }
       Doors[i].SetDoorOpen(false);
-      Doors[i].SetOccupied(null);
+      Doors[i].ClearOccupied(Doors[i].Occupant);
       Doors[i].SetLightOn(false, DoorLightType.None);
     }
   }

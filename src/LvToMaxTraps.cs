@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 // The stage level table. Every level allows Skeleton (it needs no door) and Rat,
-// since TrapsContainer.CreateNewTrap tries until it creates a trap.
+// so that TrapsContainer.CreateNewTrap's tries find a trap it can create.
 public class LvToMaxTraps
 {
     public List<LvToMaxTrapSpec> Specs = new List<LvToMaxTrapSpec>

@@ -58,6 +58,7 @@ public class PlayerMoveController : MonoBehaviour
         if(PlayerController.StatusController.CanMove == false)
         {
             pointerPressPosition = pointerData.position; // ready to next drag
+            downStartPosition = transform.localPosition;
             return;
         }
 

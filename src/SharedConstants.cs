@@ -13,4 +13,5 @@ public static class SharedConstants
     public const int RequiredGemToContinue = 10;
 
     public const float ItemSpawnIntervalInS = 10f;
+    public const float TrapSpawnIntervalInS = 1f;
 }

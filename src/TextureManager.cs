@@ -43,6 +43,7 @@ public class TextureManager : MonoBehaviour
         if (tex == null)
         {
             Debug.LogWarning("Failed to load texture : " + path);
+            return null;
         }
         category[path] = tex;
         texInfo[tex] = new TextureInfo
@@ -57,6 +58,10 @@ public class TextureManager : MonoBehaviour
     private Sprite CreateSprite(TextureType type, string path)
     {
         Texture2D texture = GetTexture(type, path);
+        if (texture == null)
+        {
+            return null;
+        }
         Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f), SharedConstants.PPU);
 
         return sprite;

@@ -182,8 +182,8 @@ public abstract class TrapBaseMovable : TrapBase {
 
     public override bool PushBack(Vector3 direction, float distance) {
         direction.z = 0;
-        var tmpPos = transform.localPosition + direction.normalized * distance;
-        transform.localPosition = GameInstance.Instance.uiManager.InPlayController.ClampInPlayGround(tmpPos);
+        var tmpPos = transform.position + direction.normalized * distance;
+        transform.position = GameInstance.Instance.uiManager.InPlayController.ClampInPlayGround(tmpPos);
 
         // 動いたときにスプライトも更新
         if (DirectionController != null) {

@@ -107,10 +107,8 @@ public class TrapRabbit : TrapBaseMovable
 					
 					DirectionController.IsEnabled = true;
 					LeaveToDoor(dstDoor, MoveController, TargetImage, runningSpeedInS);
+					yield break;
 				}
-				
-				yield break;
-				
 			}
 			yield return 0;
 		}

@@ -112,6 +112,7 @@ public class TrapsContainer : MonoBehaviour
         {
             return;
         }
+        remainedTimeToCheckNewTrap = SharedConstants.TrapSpawnIntervalInS;
 
         var maxTrapSpec = GameInstance.Instance.LvToMaxTraps.FindSpec(currentStageLevel);
         if (this.GetCurrentTrapCount() < maxTrapSpec.MaxTrapCount)
@@ -209,7 +210,7 @@ public class TrapsContainer : MonoBehaviour
 
     private void CreateNewTrap(int stageLevel, LvToMaxTrapSpec trapSpec)
     {
-        while (true)
+        for (int tryCount = 0; tryCount < 100; tryCount++)
         {
             TrapType selectedType = trapSpec.SelectRandomTrap();
             if (!this.CheckCanICreateMoreTrap(selectedType))

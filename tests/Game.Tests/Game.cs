@@ -86,6 +86,16 @@ public static class Game
         Traps.StartEmitter(false);
     }
 
+    // Something that never leaves takes every door.
+    public static void TakeEveryDoor()
+    {
+        var blocker = new GameObject("Blocker");
+        foreach (Door door in InPlay.DoorGroup.Doors)
+        {
+            door.Occupant = blocker;
+        }
+    }
+
     // Nothing can touch the player any more.
     public static void Untouchable()
     {

@@ -101,11 +101,13 @@ public class JobTests
         Game.Untouchable();
         Game.Traps.StartEmitter(true);
         Player.Step(0.1f);
+        Assert.Equal(1, Game.Traps.GetCurrentTrapCount());
+        Player.Step(1f);
         Assert.Equal(2, Game.Traps.GetCurrentTrapCount());
         Assert.Equal(2, new[] { TrapType.Lion, TrapType.Rat, TrapType.Skeleton }.Sum(Game.Traps.GetCountOfTrap));
 
         TrapType[] items = { TrapType.ItemRedApple, TrapType.ItemGreenApple, TrapType.ItemYellowApple };
-        Player.Step(9.8f);
+        Player.Step(8.8f);
         Assert.Equal(0, items.Sum(item => Game.TrapsOf(item).Length));
         Player.Step(0.2f);
         Assert.Equal(1, items.Sum(item => Game.TrapsOf(item).Length));
@@ -378,6 +380,8 @@ public class JobTests
         Assert.Equal(1, manager.GetLoadedTextureCount());
         manager.CreateSprite(image, TextureManager.TextureType.CharFace, "Textures/item");
         manager.CreateSprite(image, TextureManager.TextureType.Item, "Textures/face");
+        Assert.Equal(3, manager.GetLoadedTextureCount());
+        Assert.Null(manager.CreateSprite(image, TextureManager.TextureType.Item, "Textures/missing"));
         Assert.Equal(3, manager.GetLoadedTextureCount());
     }
 

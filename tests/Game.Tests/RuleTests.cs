@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 // The rules that the jobs rest on.
@@ -75,6 +77,27 @@ public class RuleTests
     }
 
     [Fact]
+    public void ADragThatGoesOnThroughTheIceMovesOnFromWhereTheIceHeldThePlayer()
+    {
+        Game.Build();
+        Game.StartPlay();
+        PlayerMoveController move = Game.PlayerController.MoveController;
+        var data = new PointerEventData { pressPosition = new Vector2(480f, 270f), position = new Vector2(580f, 270f) };
+        move.OnPointerDown(data);
+        move.OnDrag(data);
+        Player.Step(Game.Frame);
+        Game.Status.PushStatus(PlayerStatus.Iced);
+        Player.Step(Game.Frame);
+        data.position = new Vector2(680f, 270f);
+        move.OnDrag(data);
+        Player.Step(3f);
+        data.position = new Vector2(700f, 270f);
+        move.OnDrag(data);
+        Player.Step(Game.Frame);
+        Assert.Contains("Player 180,0", Player.Look());
+    }
+
+    [Fact]
     public void TopStatusIsTheLastPushedThatStillLasts()
     {
         Game.Build();
@@ -105,12 +128,59 @@ public class RuleTests
         Game.Build();
         foreach (LvToMaxTrapSpec spec in GameInstance.Instance.LvToMaxTraps.Specs)
         {
-            // a skeleton needs no door: the emitter's loop always ends
+            // a skeleton needs no door: the emitter can always make one
             Assert.True(spec.SpawnProb[(int)TrapType.Skeleton] > 0);
             var picked = Enumerable.Range(0, 2000).Select(i => spec.SelectRandomTrap()).Distinct().OrderBy(type => type);
             var allowed = Enumerable.Range(0, spec.SpawnProb.Length).Where(i => spec.SpawnProb[i] > 0).Select(i => (TrapType)i);
             Assert.Equal(allowed, picked);
         }
+    }
+
+    [Fact]
+    public void WithEveryDoorTakenAndTheSkeletonsAtTheirCapNoTrapComesAndPlayGoesOn()
+    {
+        Game.Build();
+        Game.StartPlay();
+        Game.Untouchable();
+        for (int i = 0; i < 3; i++)
+        {
+            Player.Tap("Debug_OnButtonClicked_CreateSkeleton");
+        }
+        Game.TakeEveryDoor();
+        Game.PlayerController.stageLevel = 5;
+        Game.Traps.StartEmitter(true);
+        Assert.True(Task.Run(() => Player.Step(0.1f)).Wait(5000));
+        Assert.Equal(3, Game.Traps.GetCurrentTrapCount());
+    }
+
+    [Fact]
+    public void AnAmbushingRabbitWhoseTimeIsOutLeavesOnceADoorIsFree()
+    {
+        Game.Build();
+        Game.StartPlay();
+        Game.Untouchable();
+        TrapRabbit rabbit = TrapRabbit.Create(DoorPosType.North1);
+        Assert.True(Game.StepUntil(() => rabbit.CurrentStatus == TrapRabbit.Status.Ambushing, 2f));
+        Game.TakeEveryDoor();
+        Player.Step(6f);
+        Assert.Equal(TrapRabbit.Status.Ambushing, rabbit.CurrentStatus);
+        Game.InPlay.DoorGroup.Doors[0].Occupant = null;
+        Player.Step(Game.Frame);
+        Assert.Equal(TrapRabbit.Status.Leaving, rabbit.CurrentStatus);
+    }
+
+    [Fact]
+    public void ACharacterUnderAScaledParentMovesToTheWorldTarget()
+    {
+        Game.Build();
+        var parent = new GameObject("Canvas");
+        parent.transform.localScale = new Vector3(4f, 4f, 1f);
+        var character = new GameObject("Character");
+        character.transform.SetParent(parent.transform, false);
+        CharMoveController move = character.AddComponent<CharMoveController>();
+        move.MoveTo(new Vector3(33f, 0f, 0f), 5f, false);
+        Assert.True(Game.StepUntil(() => move.CurrentStatus == CharMoveController.Status.Stop, 1f));
+        Assert.Equal(33f, character.transform.position.x);
     }
 
     [Fact]
@@ -153,6 +223,9 @@ public class RuleTests
         Assert.Null(doors.FindUnoccupiedRandomDoor());
         Player.Tap("Debug_OnButtonClicked_CreateRabit");
         Assert.Empty(Game.TrapsOf(TrapType.Rabbit));
+
+        Game.InPlay.ClearPlayGround();
+        Assert.All(doors.Doors, door => Assert.False(door.IsOccupied));
     }
 
     [Fact]
