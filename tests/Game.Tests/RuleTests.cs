@@ -137,7 +137,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void WithEveryDoorTakenAndTheSkeletonsAtTheirCapNoTrapComesAndPlayGoesOn()
+    public async Task WithEveryDoorTakenAndTheSkeletonsAtTheirCapNoTrapComesAndPlayGoesOn()
     {
         Game.Build();
         Game.StartPlay();
@@ -149,7 +149,8 @@ public class RuleTests
         Game.TakeEveryDoor();
         Game.PlayerController.stageLevel = 5;
         Game.Traps.StartEmitter(true);
-        Assert.True(Task.Run(() => Player.Step(0.1f)).Wait(5000));
+        Task step = Task.Run(() => Player.Step(0.1f));
+        Assert.Same(step, await Task.WhenAny(step, Task.Delay(5000)));
         Assert.Equal(3, Game.Traps.GetCurrentTrapCount());
     }
 
