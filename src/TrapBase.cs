@@ -40,7 +40,7 @@ public abstract class TrapBase : MonoBehaviour {
     }
 
     protected virtual void UnregisterMeFromTrapContainer() {
-        GameInstance.Instance.uiManager.InPlayController.TrapContainer.UnregisterTarp(this);
+        GameInstance.Instance.uiManager.InPlayController.TrapContainer.UnregisterTrap(this);
     }
 
     public virtual void IAmBeingDestroyed() { }

@@ -143,7 +143,7 @@ public class TrapsContainer : MonoBehaviour
         }
     }
 
-    public void UnregisterTarp(TrapBase trap)
+    public void UnregisterTrap(TrapBase trap)
     {
         activeTraps.Remove(trap);
     }
