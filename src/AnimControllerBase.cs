@@ -62,7 +62,7 @@ public class AnimControllerBase : MonoBehaviour {
   protected virtual void UpdateContents() {
   }
 
-  public void StartAnimation(int[] frameIndices, float animInvervalInS = -1.0f, bool isLooping = true) {
+  public void StartAnimation(int[] frameIndices, float animIntervalInS = -1.0f, bool isLooping = true) {
     if (SpriteList.Length == 0 || TargetImage == null) {
       return;
     }
@@ -76,8 +76,8 @@ public class AnimControllerBase : MonoBehaviour {
 
     IsAnimationLooping = isLooping;
     AnimFrameIndices = frameIndices;
-    if (animInvervalInS >= 0.0f) {
-      AnimIntervalInS = animInvervalInS;
+    if (animIntervalInS >= 0.0f) {
+      AnimIntervalInS = animIntervalInS;
     }
     int sprite_index = AnimFrameIndices[0];
     if (sprite_index >= SpriteList.Length) {

@@ -29,7 +29,7 @@ public class GuardModeCountDownUpdator : MonoBehaviour
 
 		float timeInS = statusController.GuardModeRemainedInS;
 		TimeSpan totalTime = TimeSpan.FromSeconds(timeInS);
-		int tenth = (int)(totalTime.Milliseconds / 10f);
-		return string.Format("{0}:{1:00}", (int)totalTime.TotalSeconds, tenth);
+		int hundredths = (int)(totalTime.Milliseconds / 10f);
+		return string.Format("{0}:{1:00}", (int)totalTime.TotalSeconds, hundredths);
 	}
 }

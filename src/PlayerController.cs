@@ -334,14 +334,14 @@ public class PlayerController : MonoBehaviour
     public static string ConvertPlayingTimeToString(double playingTimeInS)
     {
         TimeSpan timeSpan = TimeSpan.FromSeconds(playingTimeInS);
-        int miliCount = (int)(timeSpan.Milliseconds / 10.0f);
+        int hundredths = (int)(timeSpan.Milliseconds / 10.0f);
         if (timeSpan.Hours > 0)
         {
-            return string.Format("{0}h {1:00}:{2:00}:{3:00}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds, miliCount);
+            return string.Format("{0}h {1:00}:{2:00}:{3:00}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds, hundredths);
         }
         else
         {
-            return string.Format("{0:00}:{1:00}:{2:00}", timeSpan.Minutes, timeSpan.Seconds, miliCount);
+            return string.Format("{0:00}:{1:00}:{2:00}", timeSpan.Minutes, timeSpan.Seconds, hundredths);
         }
     }
 

@@ -28,9 +28,9 @@ public class TrapArrow : TrapBaseMovable {
             return null;
         }
 
-        var trapCtrl = GameInstance.Instance.uiManager.InPlayController.TrapContainer.GetTrapInstanceBase(TrapType.Arrow);
+        var instanceBase = GameInstance.Instance.uiManager.InPlayController.TrapContainer.GetTrapInstanceBase(TrapType.Arrow);
         var newInstance = CommonProcedure.CreateInstanceUnder<TrapArrow>(
-            instanceRoot: trapCtrl,
+            instanceRoot: instanceBase,
             template: GameInstance.Instance.uiManager.InPlayController.TrapContainer.TemplateTrapArrow);
         newInstance.gameObject.SetActive(true);
         newInstance.SetEnableCollider(false);

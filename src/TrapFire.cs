@@ -50,9 +50,9 @@ public class TrapFire : TrapBase {
             return null;
         }
 
-        var trapCtrl = GameInstance.Instance.uiManager.InPlayController.TrapContainer.GetTrapInstanceBase(TrapType.Fire);
+        var instanceBase = GameInstance.Instance.uiManager.InPlayController.TrapContainer.GetTrapInstanceBase(TrapType.Fire);
         var newInstance = CommonProcedure.CreateInstanceUnder<TrapFire>(
-            instanceRoot: trapCtrl,
+            instanceRoot: instanceBase,
             template: GameInstance.Instance.uiManager.InPlayController.TrapContainer.TemplateTrapFire);
         newInstance.gameObject.SetActive(true);
         newInstance.SetEnableCollider(false);

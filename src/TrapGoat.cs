@@ -46,9 +46,9 @@ public class TrapGoat : TrapBaseMovable {
             return null;
         }
 
-        var trapCtrl = GameInstance.Instance.uiManager.InPlayController.TrapContainer.GetTrapInstanceBase(TrapType.Goat);
+        var instanceBase = GameInstance.Instance.uiManager.InPlayController.TrapContainer.GetTrapInstanceBase(TrapType.Goat);
         var newInstance = CommonProcedure.CreateInstanceUnder<TrapGoat>(
-            instanceRoot: trapCtrl,
+            instanceRoot: instanceBase,
             template: GameInstance.Instance.uiManager.InPlayController.TrapContainer.TemplateTrapGoat);
         newInstance.gameObject.SetActive(true);
         newInstance.SetEnableCollider(false);

@@ -58,9 +58,9 @@ public class TrapIce : TrapBase {
             return null;
         }
 
-        var trapCtrl = GameInstance.Instance.uiManager.InPlayController.TrapContainer.GetTrapInstanceBase(TrapType.Ice);
+        var instanceBase = GameInstance.Instance.uiManager.InPlayController.TrapContainer.GetTrapInstanceBase(TrapType.Ice);
         var newInstance = CommonProcedure.CreateInstanceUnder<TrapIce>(
-            instanceRoot: trapCtrl,
+            instanceRoot: instanceBase,
             template: GameInstance.Instance.uiManager.InPlayController.TrapContainer.TemplateTrapIce);
         newInstance.gameObject.SetActive(true);
 

@@ -189,15 +189,15 @@ public class TrapLion : TrapBaseMovable
 	
 	void FixedUpdate()
 	{
-		List<TrapLion> removeList = new List<TrapLion>();
+		List<TrapLion> remainingLions = new List<TrapLion>();
 		//Remove null reference
 		foreach(TrapLion curLion in collidingLions){
 			if(curLion != null){
-				removeList.Add(curLion);
+				remainingLions.Add(curLion);
 			}
 		}
 		
-		collidingLions = removeList;
+		collidingLions = remainingLions;
 
 		MoveController.IsEnabled = (collidingLions.Count == 0);
 	}
