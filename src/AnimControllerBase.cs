@@ -101,8 +101,7 @@ public class AnimControllerBase : MonoBehaviour {
   }
 
   public void StartAnimationWithSingleImage(int spriteIndex) {
-    int[] result = new int[] { spriteIndex };
-    StartAnimation(result, float.MaxValue, true);
+    StartAnimation(new int[] { spriteIndex }, float.MaxValue, true);
 
     IsAnimationStarted = true;
   }

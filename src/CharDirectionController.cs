@@ -37,8 +37,8 @@ public class CharDirectionController : MonoBehaviour {
       x += direction.x;
       y += direction.y;
     }
-    x /= (float)locationTracker.Count;
-    y /= (float)locationTracker.Count;
+    x /= locationTracker.Count;
+    y /= locationTracker.Count;
     return new Vector3(x, y, 0.0f);
   }
 

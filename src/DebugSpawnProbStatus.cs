@@ -9,10 +9,6 @@ public class DebugSpawnProbStatus : MonoBehaviour {
 	
 	void Update()
 	{
-		PlayerController player = GameInstance.Instance.uiManager.InPlayController.playerController;
-		Stack<PlayerStatusBase> bufStatusStack = player.StatusController.Debug_GetStatusStack();
-		PlayerStatusBase[] statuses = bufStatusStack.ToArray();
-
 		builder.Remove(0, builder.Length);
 
 		int stageLevel = GameInstance.Instance.uiManager.InPlayController.playerController.stageLevel;

@@ -54,7 +54,7 @@ public class EffectHit : TrapBaseMovable
 
             HOTween.To(AnimController.TargetImage, 0.2f,
                 new TweenParms().Prop("color", new Color(0.0f, 0.0f, 0.0f, 0.0f)).Ease(EaseType.EaseInQuad).OnComplete(
-                    new TweenDelegate.TweenCallback(() => { Destroy(gameObject); })));
+                    () => { Destroy(gameObject); }));
 
             HOTween.To(transform, 0.5f,
                 new TweenParms().Prop("localScale", new Vector3(0.1f, 0.1f, 0.1f)));

@@ -22,10 +22,10 @@ public class GemAcquisitionTextUpdator : MonoBehaviour
 			if (this.isScaleAnimating == false)
 			{
 				this.isScaleAnimating = true;
-				HOTween.From(GemCountText.transform, 0.3f, new TweenParms().Prop("localScale", fromScale).OnComplete(new TweenDelegate.TweenCallback(delegate ()
+				HOTween.From(GemCountText.transform, 0.3f, new TweenParms().Prop("localScale", fromScale).OnComplete(delegate ()
 				{
 					this.isScaleAnimating = false;
-				})));
+				}));
 			}
 		}
 	}

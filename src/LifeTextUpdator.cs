@@ -23,10 +23,10 @@ public class LifeTextUpdator : MonoBehaviour
 			if (this.isScaleAnimating == false)
 			{
 				this.isScaleAnimating = true;
-				HOTween.From(LifeText.transform, 0.3f, new TweenParms().Prop("localScale", fromScale).OnComplete(new TweenDelegate.TweenCallback(delegate ()
+				HOTween.From(LifeText.transform, 0.3f, new TweenParms().Prop("localScale", fromScale).OnComplete(delegate ()
 				{
 					this.isScaleAnimating = false;
-				})));
+				}));
 			}
 		}
 	}

@@ -14,9 +14,9 @@ public class TopBarController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        skullTextUpdator = TextUpdator<int>.Create(SkullText, -1, new TextUpdator<int>.GetSourceValueDelegate(GameInstance.Instance.Account.GetSkullCount), "{0}");
-        gemTextUpdator = TextUpdator<int>.Create(GemText, -1, new TextUpdator<int>.GetSourceValueDelegate(GameInstance.Instance.Account.GetGemCount), "{0}");
-        bestTextUpdator = TextUpdator<string>.Create(BestText, string.Empty, new TextUpdator<string>.GetSourceValueDelegate(GetBestRecord), "{0}");
+        skullTextUpdator = TextUpdator<int>.Create(SkullText, -1, GameInstance.Instance.Account.GetSkullCount, "{0}");
+        gemTextUpdator = TextUpdator<int>.Create(GemText, -1, GameInstance.Instance.Account.GetGemCount, "{0}");
+        bestTextUpdator = TextUpdator<string>.Create(BestText, string.Empty, GetBestRecord, "{0}");
     }
 
     // Update is called once per frame

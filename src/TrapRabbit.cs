@@ -82,7 +82,7 @@ public class TrapRabbit : TrapBaseMovable
 		
 		SetEnableCollider(true);
 		
-		float WalkDurationInS = ((float)(GameInstance.Instance.GetRandom(5)+3))/10f;
+		float WalkDurationInS = (GameInstance.Instance.GetRandom(5)+3)/10f;
 		
 		MoveController.MoveTo(GetFrontOfOppositeOfStartingDoor(), runningSpeedInS,true);
 		

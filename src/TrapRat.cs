@@ -85,7 +85,7 @@ public class TrapRat : TrapBaseMovable
 			statusElapsedInS += Time.deltaTime;
 			if(statusElapsedInS > curDurationInS){
 				statusElapsedInS = 0;
-				CurrentStatus = (Status)(((int)CurrentStatus+1)%(int)1);
+				CurrentStatus = (Status)(((int)CurrentStatus+1)%1);
 				
 				if(CurrentStatus == Status.Walking){
 					if(isFirstMovement){
