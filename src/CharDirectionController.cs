@@ -58,7 +58,7 @@ public class CharDirectionController : MonoBehaviour {
       }
 
       Vector3 direction = GetAverageDirection();
-      float angle = 57.29578f * Mathf.Atan2(direction.y, direction.x) - 90.0f + AngleAdjustmentInDegree;
+      float angle = Mathf.Rad2Deg * Mathf.Atan2(direction.y, direction.x) - 90.0f + AngleAdjustmentInDegree;
       TargetChar.transform.localRotation = Quaternion.AngleAxis(angle, Vector3.forward);
     }
   }

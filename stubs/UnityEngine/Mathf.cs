@@ -5,6 +5,8 @@ namespace UnityEngine
 {
     public static class Mathf
     {
+        public const float Rad2Deg = (float)(180.0 / Math.PI);
+
         public static float Sqrt(float f)
         {
             return (float)Math.Sqrt(f);
