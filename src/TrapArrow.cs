@@ -35,7 +35,7 @@ public class TrapArrow : TrapBaseMovable {
         newInstance.gameObject.SetActive(true);
         newInstance.SetEnableCollider(false);
 
-        // doorCtrlを閉じてマークする
+        // 出現元のドアを開けて、両方のドアを占有する
         pair.srcDoor.SetDoorOpen(true);
         pair.srcDoor.SetOccupied(newInstance.gameObject);
         pair.dstDoor.SetOccupied(newInstance.gameObject);
@@ -86,19 +86,19 @@ public class TrapArrow : TrapBaseMovable {
 
             var diffToDest = frontPosition - transform.position;
             if (diffToDest.sqrMagnitude < runningSpeed) {
-                // 包摂されるルート
+                // 反対側のドアの前に着いた
                 break;
             }
 
             if (MoveController.CurrentStatus == CharMoveController.Status.Stop) {
-                // ドアから見えなくなった
+                // 移動が止まった
                 break;
             }
 
             yield return 0;
         }
 
-        // 包摂されるルート
+        // ドアから出ていくルート
         LeaveToDoor(dstDoor, MoveController, TargetImage, runningSpeed);
     }
 }

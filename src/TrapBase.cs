@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// ゴブリンなどに出てくる、全ての敵のベースクラス
+// 敵・アイテム・エフェクトなど、全てのトラップのベースクラス
 public abstract class TrapBase : MonoBehaviour {
     protected bool isHitByPlayer = false;
 

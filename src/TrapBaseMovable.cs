@@ -29,7 +29,7 @@ public abstract class TrapBaseMovable : TrapBase {
     // 生存時間のカウント
     public float elapsedInS = 0.0f;
 
-    // ゲームオーバーに関する配置かすでに始まったか
+    // ゲームオーバーの処理がすでに始まったか
     private bool isGameOverProcedureStarted = false;
 
     private bool isLeft = false;
@@ -123,7 +123,7 @@ public abstract class TrapBaseMovable : TrapBase {
         }
     }
 
-    // Goat/Arrowなどの、マップからうまく出られずにドアの外の空中で固まってしまう時用に対応躯体を探す
+    // 出ていくための空いているドアを探して占有する
     protected Door FindUnoccupiedDoor() {
         var door = GameInstance.Instance.uiManager.InPlayController.DoorGroup.FindUnoccupiedRandomDoor();
         if (door == null) {
@@ -148,7 +148,7 @@ public abstract class TrapBaseMovable : TrapBase {
             yield return 0;
         }
 
-        dstDoor.SetDoorOpen(true);     // 包摂されて出てくるルート
+        dstDoor.SetDoorOpen(true);     // ドアを開けて外へ出ていく
         isLeft = true;
         MoveController.MoveTo(dstDoor.RearMarker.transform.position, walkingSpeedInS, false);
         HOTween.To(targetImage, 3.0f, new TweenParms().Prop("color", new Color(0, 0, 0, 0)).Ease(EaseType.EaseInQuad));

@@ -53,7 +53,7 @@ public class TrapGoat : TrapBaseMovable {
         newInstance.gameObject.SetActive(true);
         newInstance.SetEnableCollider(false);
 
-        // doorCtrlを閉じてマークする
+        // 出現元のドアを開けて、両方のドアを占有する
         pair.srcDoor.SetDoorOpen(true);
         pair.srcDoor.SetOccupied(newInstance.gameObject);
         pair.dstDoor.SetOccupied(newInstance.gameObject);
@@ -124,12 +124,12 @@ public class TrapGoat : TrapBaseMovable {
 
             var diffToDest = frontPosition - transform.position;
             if (diffToDest.sqrMagnitude < 30.0f) {
-                // 包摂されるルート
+                // 反対側のドアの前に着いた
                 break;
             }
 
             if (MoveController.CurrentStatus == CharMoveController.Status.Stop) {
-                // ドアから見えなくなった
+                // 移動が止まった
                 break;
             }
 
